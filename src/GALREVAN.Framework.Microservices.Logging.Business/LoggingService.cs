@@ -1,5 +1,5 @@
 using Convey.MessageBrokers;
-using GALREVAN.Framework.ApiUtils.Authentication;
+using GALREVAN.Framework.Business;
 using GALREVAN.Framework.Logging.Models.Enums;
 using GALREVAN.Framework.Logging.Models.IntegrationEvents;
 using System;
@@ -75,6 +75,21 @@ namespace GALREVAN.Framework.Logging
         public virtual async Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string message, DateTime creationDate)
         {
             await _publisher.PublishAsync(new LogTrackingCreateEvent(applicationId, Guid.NewGuid(), "eventType", actor.UserId, moduleName, action, objectType, objectId, message, creationDate));
+        }
+
+        public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string message, string newEntity, string oldEntity)
+        {
+            return TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, message);
+        }
+
+        public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string ipAddress, string userAgent, string userDevice, string message)
+        {
+            return TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, ipAddress, userAgent, userDevice, message, DateTime.Now, null, null);
+        }
+
+        public virtual async Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate, string newEntity, string oldEntity)
+        {
+            await _publisher.PublishAsync(new LogTrackingCreateEvent(applicationId, Guid.NewGuid(), "eventType", actor.UserId, actor.UserName, actor.UserType, actor.GroupType, moduleName, action, objectType, objectId, ipAddress, userAgent, userDevice, message, creationDate));
         }
         #endregion
     }

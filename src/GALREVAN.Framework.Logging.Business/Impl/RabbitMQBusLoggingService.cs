@@ -17,7 +17,7 @@ namespace GALREVAN.Framework.Logging
 
         public override async Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName,
             ActionEvent? action, string objectType, string objectId,
-            string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate)
+            string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate, string newEntity, string oldEntity)
         {
             LogTrackingCreateEvent logTrackingEvent = new LogTrackingCreateEvent(
                 applicationId,

@@ -1,4 +1,4 @@
-namespace GALREVAN.Framework.Logging.Business.Enums
+namespace GALREVAN.Framework.Logging.Models.Enums
 {
     public enum ActionEvent
     {

@@ -1,0 +1,6 @@
+namespace GALREVAN.Framework.Common
+{
+    public class Pagination<T>
+    {
+    }
+}
