@@ -1,6 +1,5 @@
 using Convey.MessageBrokers;
 using GALREVAN.Framework.Business;
-using GALREVAN.Framework.Logging;
 using GALREVAN.Framework.Logging.Business;
 using GALREVAN.Framework.Logging.Business.IntegrationEvents;
 using GALREVAN.Framework.Logging.Models.Enums;
