@@ -40,7 +40,7 @@ namespace GALREVAN.Framework.Logging
 
         public virtual void TrackEvent(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string message)
         {
-            TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, message).ConfigureAwait(false).GetAwaiter();
+            TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, message).ConfigureAwait(false).GetAwaiter().GetResult();
         }
 
         #endregion
@@ -79,7 +79,7 @@ namespace GALREVAN.Framework.Logging
 
         public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string message, string newEntity, string oldEntity)
         {
-            return TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, message);
+            return TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, null, null, null, message, DateTime.Now, newEntity, oldEntity);
         }
 
         public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string ipAddress, string userAgent, string userDevice, string message)
@@ -89,7 +89,7 @@ namespace GALREVAN.Framework.Logging
 
         public virtual async Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate, string newEntity, string oldEntity)
         {
-            await _publisher.PublishAsync(new LogTrackingCreateEvent(applicationId, Guid.NewGuid(), "eventType", actor.UserId, actor.UserName, actor.UserType, actor.GroupType, moduleName, action, objectType, objectId, ipAddress, userAgent, userDevice, message, creationDate));
+            await _publisher.PublishAsync(new LogTrackingCreateEvent(applicationId, Guid.NewGuid(), "eventType", actor.UserId, actor.UserName, actor.UserType, actor.GroupType, moduleName, action, objectType, objectId, ipAddress, userAgent, userDevice, message, creationDate, newEntity, oldEntity));
         }
         #endregion
     }

@@ -67,9 +67,21 @@ namespace GALREVAN.Framework.Logging.Tests
         public async Task LoggingService_ClientOverloadCarriesClientAndActor()
         {
             await new LoggingService(_bus).TrackEventAsync(_applicationId, _actor, "Orders", ActionEvent.Modify, "Order", "42",
-                "127.0.0.1", "curl/8", "laptop", "Order changed");
+                "127.0.0.1", "curl/8", "laptop", "Order changed", DateTime.Now, "{}", "{\"id\":42}");
 
-            Assert.Equivalent(ClientEvent("Order changed"), Assert.Single(_published));
+            var e = Assert.Single(_published);
+            Assert.Equivalent(ClientEvent("Order changed"), e);
+            Assert.Equal(("{}", "{\"id\":42}"), (e.NewEntity, e.OldEntity));
+        }
+
+        [Fact]
+        public void SyncTrackEvent_WaitsForThePublishAndRaisesItsFailure()
+        {
+            var failingBus = new InProcessBus();
+            failingBus.Subscribe<LogTrackingCreateEvent>(e => throw new InvalidOperationException("bus down"));
+
+            Assert.Throws<InvalidOperationException>(() => new LoggingService(failingBus).TrackEvent(_applicationId, _actor, "Orders", "Orders listed"));
+            Assert.Throws<InvalidOperationException>(() => new RabbitMQBusLoggingService(failingBus).TrackEvent(_applicationId, _actor, "Orders", "Orders listed"));
         }
     }
 }

@@ -47,7 +47,7 @@ namespace GALREVAN.Framework.Logging.Tests
             var actor = new RequestUser { UserId = Guid.NewGuid(), UserName = "ana", UserType = "Staff", GroupType = "Admins" };
 
             await new RabbitMQBusLoggingService(bus).TrackEventAsync(applicationId, actor, "Orders", ActionEvent.Modify, "Order", "42",
-                "127.0.0.1", "curl/8", "laptop", "Order changed");
+                "127.0.0.1", "curl/8", "laptop", "Order changed", DateTime.UtcNow, "{}", "{\"id\":42}");
 
             var logEvent = Assert.Single(_capture.Events);
             var properties = SerilogCapture.Properties(logEvent);
@@ -58,7 +58,8 @@ namespace GALREVAN.Framework.Logging.Tests
             {
                 ["applicationId"] = applicationId, ["eventType"] = "eventType", ["userId"] = actor.UserId, ["username"] = "ana",
                 ["grouptype"] = "Admins", ["usertype"] = "Staff", ["module"] = "Orders", ["action"] = "Modify", ["objectType"] = "Order",
-                ["objectId"] = "42", ["ipAddress"] = "127.0.0.1", ["userAgent"] = "curl/8", ["userDevice"] = "laptop"
+                ["objectId"] = "42", ["ipAddress"] = "127.0.0.1", ["userAgent"] = "curl/8", ["userDevice"] = "laptop",
+                ["newEntity"] = "{}", ["oldEntity"] = "{\"id\":42}"
             }, properties);
         }
 

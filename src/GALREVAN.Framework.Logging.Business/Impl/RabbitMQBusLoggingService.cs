@@ -34,7 +34,9 @@ namespace GALREVAN.Framework.Logging
                 userAgent,
                 userDevice,
                 message,
-                creationDate);
+                creationDate,
+                newEntity,
+                oldEntity);
 
             await _publisher.PublishAsync(logTrackingEvent);
         }

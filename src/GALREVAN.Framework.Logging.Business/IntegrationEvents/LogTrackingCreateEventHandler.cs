@@ -63,6 +63,16 @@ namespace GALREVAN.Framework.Logging.Business.IntegrationEvents
                 logger = logger.ForContext("userDevice", e.UserDevice);
             }
 
+            if (e.NewEntity != null)
+            {
+                logger = logger.ForContext("newEntity", e.NewEntity);
+            }
+
+            if (e.OldEntity != null)
+            {
+                logger = logger.ForContext("oldEntity", e.OldEntity);
+            }
+
             if (e.Message != null)
             {
                 logger.Information(e.Message);

@@ -31,7 +31,7 @@ namespace GALREVAN.Framework.Logging
 
         public virtual void TrackEvent(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string message)
         {
-            TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, message).ConfigureAwait(false).GetAwaiter();
+            TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, message).ConfigureAwait(false).GetAwaiter().GetResult();
         }
 
         public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string message)

@@ -8,13 +8,13 @@ namespace GALREVAN.Framework.Logging.Models.IntegrationEvents
         public LogTrackingCreateEvent(Guid applicationId, Guid eventId, string eventType, Guid actorId, string moduleName,
             ActionEvent? action, string objectType, string objectId, string message, DateTime creationDate)
             : this(applicationId, eventId, eventType, actorId, null, null, null, moduleName, action, objectType, objectId,
-                null, null, null, message, creationDate)
+                null, null, null, message, creationDate, null, null)
         {
         }
 
         public LogTrackingCreateEvent(Guid applicationId, Guid eventId, string eventType, Guid actorId, string actorName,
             string userType, string groupType, string moduleName, ActionEvent? action, string objectType, string objectId,
-            string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate)
+            string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate, string newEntity, string oldEntity)
         {
             ApplicationId = applicationId;
             EventId = eventId;
@@ -32,6 +32,8 @@ namespace GALREVAN.Framework.Logging.Models.IntegrationEvents
             UserDevice = userDevice;
             Message = message;
             CreationDate = creationDate;
+            NewEntity = newEntity;
+            OldEntity = oldEntity;
         }
 
         public Guid ApplicationId { get; }
@@ -50,5 +52,7 @@ namespace GALREVAN.Framework.Logging.Models.IntegrationEvents
         public string UserDevice { get; }
         public string Message { get; }
         public DateTime CreationDate { get; }
+        public string NewEntity { get; }
+        public string OldEntity { get; }
     }
 }
