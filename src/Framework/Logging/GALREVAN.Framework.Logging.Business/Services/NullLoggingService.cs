@@ -74,7 +74,7 @@ namespace GALREVAN.Framework.Logging
             return TrackEventAsync(applicationId, actor, moduleName, action, objectType, objectId, string.Empty, string.Empty, string.Empty, message, DateTime.UtcNow, newEntity, oldEntity);
         }
 
-        public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate, string newEnty, string oldEnty)
+        public virtual Task TrackEventAsync(Guid applicationId, RequestUser actor, string moduleName, ActionEvent? action, string objectType, string objectId, string ipAddress, string userAgent, string userDevice, string message, DateTime creationDate, string newEntity, string oldEntity)
         {
             return Task.CompletedTask;
         }
